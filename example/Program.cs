@@ -93,7 +93,7 @@ public static class Program
     {
         Transform t = go.transform;
         string line = indent + go.name + (go.tag == "Untagged" ? "" : " #" + go.tag);
-        if (t.position.magnitude > 0.001f)
+        if (t.localPosition.magnitude > 0.001f)
             line += " pos" + t.position;
         if (t.eulerAngles.magnitude > 0.001f)
             line += " rot" + t.eulerAngles;

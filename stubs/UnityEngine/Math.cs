@@ -92,7 +92,7 @@ namespace UnityEngine
         static float Degrees(double radians)
         {
             double d = Math.Round(radians * 180.0 / Math.PI, 4) % 360.0;
-            return (float)(d < 0 ? d + 360.0 : d);
+            return (float)(d < 0 ? d + 360.0 : d) + 0f;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
