@@ -1095,6 +1095,14 @@ public class GameManager : MonoBehaviour
 
     private void LoadAds()
     {
+        AdsManager.Instance.LoadAllAds();
+    }
+
+    // Shows the vehicle SwapVehical chose in mode 3, half a second after the swap.
+
+    private void ActivePlayer()
+    {
+        Players[Constants.activePlayer].transform.root.gameObject.SetActive(true);
     }
 
     // reset the plank and the door and respawn the rider after 2 seconds

@@ -8,6 +8,7 @@ public class InputControls : MonoBehaviour
 	{
 		target = GameObject.FindGameObjectWithTag("Player");
 		bikeScript = target.GetComponent<BikeControl>();
+		myRigidbody = target.GetComponent<Rigidbody>();
 		Constants.accelPress = false;
 		Constants.brakePress = false;
 		Constants.rightSteer = false;
@@ -207,7 +208,7 @@ public class InputControls : MonoBehaviour
 		{
 			myRigidbody.AddForce(Vector3.up * 500000f);
 			// Keeps only the yaw, so the bike stands upright facing the same way.
-			myRigidbody.MoveRotation(Quaternion.Euler(0f, transform.eulerAngles.y, 0f));
+			myRigidbody.MoveRotation(Quaternion.Euler(0f, target.transform.eulerAngles.y, 0f));
 			restTime = 2f;
 		}
 	}

@@ -141,8 +141,8 @@ public class MyCarControl : MonoBehaviour
         if (collider.gameObject.tag == "Sea" && Constants.isParkingComplete == false && Constants.isGameOver == false)
         {
 
-            // In modes 0–2 the sea ends the level; mode 4 only splashes and stops the camera
-            // without a game over.
+            // In modes 0–2 the sea ends the level; mode 4 splashes, stops the camera and respawns
+            // the rider without a game over.
             if (Constants.CurrentMode != 4 && Constants.CurrentMode != 3)
             {
                 Constants.stopcamera = true;
@@ -162,6 +162,11 @@ public class MyCarControl : MonoBehaviour
 				Constants.stopcamera = true;
 				GameObject.FindGameObjectWithTag("MainCamera").SendMessage("StopCamera");
 				Instantiate(WaterSplash, transform.position, Quaternion.identity);
+				if (Constants.seaonce)
+				{
+					Constants.seaonce = false;
+					GameObject.FindGameObjectWithTag("GameManager").SendMessage("ReSpawn");
+				}
 			}
 
 
