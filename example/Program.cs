@@ -72,7 +72,7 @@ public static class Program
     {
         foreach (Component c in Host.Live().SelectMany(g => g.components))
         {
-            MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+            MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => string.Equals(x.Name, method, StringComparison.OrdinalIgnoreCase) && x.GetParameters().Length == (arg == null ? 0 : 1));
             if (m != null)
             {
                 try

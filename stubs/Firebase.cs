@@ -3,6 +3,7 @@
 // printed; messaging holds its handlers and flag.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -27,7 +28,7 @@ namespace Firebase.Analytics
         readonly string text;
 
         public Parameter(string name, long value) { text = name + "=" + value; }
-        public Parameter(string name, double value) { text = name + "=" + value; }
+        public Parameter(string name, double value) { text = name + "=" + value.ToString("G7", CultureInfo.InvariantCulture); }
         public Parameter(string name, string value) { text = name + "=" + value; }
 
         public override string ToString() { return text; }
