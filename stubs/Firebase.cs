@@ -89,10 +89,10 @@ namespace Firebase.Messaging
         public static event EventHandler<MessageReceivedEventArgs> MessageReceived { add { messageReceived += value; } remove { messageReceived -= value; } }
         public static event EventHandler<TokenReceivedEventArgs> TokenReceived { add { tokenReceived += value; } remove { tokenReceived -= value; } }
 
-        /// <summary>How many message and token handlers are attached.</summary>
-        public static int HandlerCount
+        /// <summary>The objects whose handlers are attached, once per handler.</summary>
+        public static object[] Subscribers
         {
-            get { return (messageReceived == null ? 0 : messageReceived.GetInvocationList().Length) + (tokenReceived == null ? 0 : tokenReceived.GetInvocationList().Length); }
+            get { return new Delegate[] { messageReceived, tokenReceived }.Where(d => d != null).SelectMany(d => d.GetInvocationList()).Select(d => d.Target).ToArray(); }
         }
 
         public static Task RequestPermissionAsync() { return Task.CompletedTask; }

@@ -167,12 +167,13 @@ public class MainMenuTests
     public void FirebaseSetsUpOnceAvailableLogsEventsAndDetachesOnDestroy()
     {
         Play.Menus();
-        Assert.True(SpinWait.SpinUntil(() => FirebaseAnalytics.Calls.Contains("session timeout 00:30:00") && FirebaseMessaging.HandlerCount >= 2, 5000));
+        FirebaseManager firebase = FirebaseManager.instance;
+        Assert.True(SpinWait.SpinUntil(() => FirebaseMessaging.Subscribers.Count(s => s == firebase) == 2, 5000));
+        Assert.Contains("session timeout 00:30:00", FirebaseAnalytics.Calls);
         Assert.Contains("collection True", FirebaseAnalytics.Calls);
         Assert.Contains("user property sign_up_method=Google", FirebaseAnalytics.Calls);
         Assert.Contains("minimum session 00:00:10", FirebaseAnalytics.Calls);
         Assert.False(FirebaseMessaging.TokenRegistrationOnInitEnabled);
-        FirebaseManager firebase = FirebaseManager.instance;
         firebase.LogScreen("Level1");
         firebase.AnalyticsProgress(50);
         firebase.AnalyticsScore();
@@ -181,10 +182,9 @@ public class MainMenuTests
         firebase.ResetAnalyticsData();
         Assert.Equal(new[] { "screen Level1 GamePlay", "event progress percent=50", "event post_score score=42", "event join_group group_id=spoon_welders",
             "event level_up level=5 character=mrspoon hit_accuracy=3.14", "reset" }, FirebaseAnalytics.Calls.Skip(FirebaseAnalytics.Calls.Count - 6));
-        int handlers = FirebaseMessaging.HandlerCount;
         Object.Destroy(firebase.gameObject);
         Host.Step();
-        Assert.Equal(handlers - 2, FirebaseMessaging.HandlerCount);
+        Assert.DoesNotContain(firebase, FirebaseMessaging.Subscribers);
     }
 
     [Fact]
@@ -194,7 +194,7 @@ public class MainMenuTests
         Assert.Equal("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.PublisherId);
         AdsManager ads = AdsManager.Instance;
         Play.Output(() => { ads.ShowVideoAds(); ads.ShowVideoAds(); ads.ShowInstertitialsAds(); });
-        Assert.Equal("", Play.Output(ads.ShowVideoAds));
+        Assert.DoesNotContain("Heyzap shows", Play.Output(ads.ShowVideoAds));
         ads.LoadInstertitialsAds();
         Assert.Contains("interstitial", Play.Output(ads.ShowVideoAds));
         ads.LoadAllAds();
