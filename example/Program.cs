@@ -111,7 +111,7 @@ public static class Program
             else if (c is Renderer renderer)
                 line += " color " + renderer.material.color;
             else if (c is AudioSource audio && audio.isPlaying)
-                line += " playing " + audio.clip.name + (audio.mute ? " (muted)" : "");
+                line += " playing" + (audio.clip == null ? "" : " " + audio.clip.name) + (audio.mute ? " (muted)" : "");
         }
         Console.WriteLine(line);
         for (int i = 0; i < t.childCount; i++)

@@ -142,7 +142,7 @@ public static class Scenes
             {
                 ModeObject = list.listItems[i],
                 Islocked = i > 0,
-                PriceToUnlock = 1000 * i,
+                PriceToUnlock = 500 * i,
                 ModeSelectedCharacter = i % 2 == 0 ? "Jhony" : "Ashley",
                 ModeNextMenu = "LevelSelection"
             };
@@ -340,7 +340,7 @@ public static class Scenes
         controls.speedText = Part<Text>("Speed", hud);
         controls.tachometerNeedle = Make("Needle", hud);
         Part<Text>("Score", root, "ScoreText");
-        Part<AudioSource>("CoinSound", root, "coinSound");
+        Part<AudioSource>("CoinSound", root, "coinSound").clip = Resources.Load<AudioClip>("CoinSfx");
         Box("Coin", root, "Coin", 5f);
         Box("Coin", root, "Coin", 10f);
         Box("Sea", root, "Sea", 45f);

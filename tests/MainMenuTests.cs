@@ -184,7 +184,7 @@ public class MainMenuTests
             "event level_up level=5 character=mrspoon hit_accuracy=3.14", "reset" }, FirebaseAnalytics.Calls.Skip(FirebaseAnalytics.Calls.Count - 6));
         Object.Destroy(firebase.gameObject);
         Host.Step();
-        Assert.DoesNotContain(firebase, FirebaseMessaging.Subscribers);
+        Assert.DoesNotContain(FirebaseMessaging.Subscribers, s => ReferenceEquals(s, firebase));
     }
 
     [Fact]

@@ -47,7 +47,7 @@ public class MenuChainTests
         Assert.Equal("Mode2", menu.ModeHighlighter.transform.parent.name);
         Assert.Equal("700$", menu.AvailableCredit.text);
         Assert.True(menu.LockButton.activeSelf);
-        Assert.Equal("Price: 2000$", menu.LockButton.GetComponentInChildren<Text>().text);
+        Assert.Equal("Price: 1000$", menu.LockButton.GetComponentInChildren<Text>().text);
         Next();
         Assert.Equal(1, PlayerPrefsManager.CurrentMode);
         Next();
@@ -58,16 +58,16 @@ public class MenuChainTests
     [Fact]
     public void UnlockButtonBuysTheModeOnlyWithEnoughCredit()
     {
-        ModeSelection menu = OpenModes(1, 700);
+        ModeSelection menu = OpenModes(1, 300);
         Host.Run(3f);
         menu.UnlockButton();
         Assert.Equal("Not Enogh Credit!", Popup());
-        Assert.Equal(700, PlayerPrefsManager.AvailableCredit);
+        Assert.Equal(300, PlayerPrefsManager.AvailableCredit);
         Assert.True(menu.LockButton.activeSelf);
         PlayerPrefsManager.AddCredit(800);
         menu.UnlockButton();
-        Assert.Equal("500$", menu.AvailableCredit.text);
-        Assert.Equal(500, PlayerPrefsManager.AvailableCredit);
+        Assert.Equal("600$", menu.AvailableCredit.text);
+        Assert.Equal(600, PlayerPrefsManager.AvailableCredit);
         Assert.False(menu.LockButton.activeSelf);
         Assert.True(PlayerPrefsManager.GetModeUnlockStatus("Mode1"));
         Assert.Equal(100, PlayGamesPlatform.Instance.Achievements[Constants.Achievment_SkyModeUnlocked]);

@@ -32,6 +32,12 @@ static class Play
     public static void Level(int mode, int level = 0, int character = 0)
     {
         Menus();
+        Enter(mode, level, character);
+    }
+
+    /// <summary>The level's scene, from the scene now open.</summary>
+    public static void Enter(int mode, int level = 0, int character = 0)
+    {
         Constants.CurrentMode = mode;
         Constants.CurrentLevel = level;
         Constants.CurrentCharacter = character;
@@ -42,10 +48,10 @@ static class Play
 
     public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
-    /// <summary>Puts the player on the first object of that tag and runs a frame.</summary>
-    public static void Touch(string tag)
+    /// <summary>Puts the player on the first object of that tag, or else that name, and runs a frame.</summary>
+    public static void Touch(string tagOrName)
     {
-        Player.transform.position = GameObject.FindGameObjectWithTag(tag).transform.position;
+        Player.transform.position = (GameObject.FindGameObjectWithTag(tagOrName) ?? GameObject.Find(tagOrName)).transform.position;
         Host.Step();
     }
 
