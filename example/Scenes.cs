@@ -103,28 +103,15 @@ public static class Scenes
     static void MainMenu(GameObject root)
     {
         MainMenuHandler menu = root.AddComponent<MainMenuHandler>();
-        menu.musicButton = Button("musicButton", root);
-        menu.sfxButton = Button("sfxButton", root);
-        menu.GLoggedOutButton = Button("GLoggedOutButton", root);
-        menu.FLoggedOutButton = Button("FLoggedOutButton", root);
+        menu.musicButton = Part<Image>("musicButton", root).gameObject;
+        menu.sfxButton = Part<Image>("sfxButton", root).gameObject;
+        menu.GLoggedOutButton = Part<Image>("GLoggedOutButton", root).gameObject;
+        menu.FLoggedOutButton = Part<Image>("FLoggedOutButton", root).gameObject;
         menu.musicOnSprite = new Sprite { name = "musicOnSprite" };
         menu.musicOffSprite = new Sprite { name = "musicOffSprite" };
         menu.sfxOnSprite = new Sprite { name = "sfxOnSprite" };
         menu.sfxOffSprite = new Sprite { name = "sfxOffSprite" };
         menu.NextMenu = "ModeSelection";
-        foreach (string button in new[] { "PlayButton", "SettingDropDownButton", "FacebookButton", "ShowLeaderBoard", "ShowAchivements", "MoreGames", "PrivacyPolicy" })
-        {
-            Part<Image>(button, root);
-        }
-    }
-
-    // The settings drop-down starts closed.
-    static GameObject Button(string name, GameObject parent)
-    {
-        GameObject button = Make(name, parent);
-        button.AddComponent<Image>();
-        button.SetActive(false);
-        return button;
     }
 
     // Five modes in five slots two units apart; the ray from RayCastPoint crosses the middle slot.
