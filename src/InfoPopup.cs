@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows a short message in its Text child, keeps it for a while, then fades it out and hides it.
+/// Shows a short message in its Text child, keeps it for a while, then fades it out and hides the
+/// popup until the next message.
 /// </summary>
 public class InfoPopup : MonoBehaviour
 {
@@ -17,7 +18,7 @@ public class InfoPopup : MonoBehaviour
     {
         instance = this;
         messageText = GetComponentInChildren<Text>();
-        messageText.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -30,19 +31,15 @@ public class InfoPopup : MonoBehaviour
         elapsed = 0f;
         messageText.text = message;
         messageText.color = new Color(messageText.color.r, messageText.color.g, messageText.color.b, 1f);
-        messageText.gameObject.SetActive(true);
+        gameObject.SetActive(true);
     }
 
     void Update()
     {
-        if (!messageText.gameObject.activeSelf)
-        {
-            return;
-        }
         elapsed += Time.deltaTime;
         if (elapsed >= showTime + fadeTime)
         {
-            messageText.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
         else if (elapsed > showTime)
         {

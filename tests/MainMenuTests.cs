@@ -107,7 +107,7 @@ public class MainMenuTests
         Assert.True(FB.IsLoggedIn);
         Assert.Equal(2000, PlayerPrefsManager.AvailableCredit);
         Assert.False(PlayerPrefsManager.FacebookShareDone);
-        Assert.Equal("Bonus of 2000$ Recieved", Play.Find<InfoPopup>("InfoPopup").GetComponentInChildren<Text>().text);
+        Assert.Equal("Bonus of 2000$ Recieved", InfoPopup.instance.GetComponentInChildren<Text>().text);
         Menu().FacebookButton();
         Assert.Equal(2000, PlayerPrefsManager.AvailableCredit);
         Menu().FBLogOut();

@@ -34,7 +34,7 @@ public class MenuChainTests
         return Play.Find<LevelSelection>("LevelSelection(Clone)");
     }
 
-    static string Popup() { return Play.Find<InfoPopup>("InfoPopup").GetComponentInChildren<Text>().text; }
+    static string Popup() { return InfoPopup.instance.GetComponentInChildren<Text>().text; }
 
     static string Label(Transform face) { return face.GetChild(0).GetComponent<Text>().text; }
 
@@ -62,6 +62,10 @@ public class MenuChainTests
         Host.Run(3f);
         menu.UnlockButton();
         Assert.Equal("Not Enogh Credit!", Popup());
+        Host.Run(1.15f);
+        Assert.InRange(InfoPopup.instance.GetComponentInChildren<Text>().color.a, 0.3f, 0.7f);
+        Host.Run(0.2f);
+        Assert.False(InfoPopup.instance.gameObject.activeSelf);
         Assert.Equal(300, PlayerPrefsManager.AvailableCredit);
         Assert.True(menu.LockButton.activeSelf);
         PlayerPrefsManager.AddCredit(800);
