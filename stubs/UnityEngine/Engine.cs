@@ -7,7 +7,8 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime, time;
+        public static float deltaTime { get; internal set; }
+        public static float time { get; internal set; }
         public static float timeScale = 1f;
         internal static int frameCount;
     }

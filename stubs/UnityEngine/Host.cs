@@ -58,7 +58,8 @@ namespace UnityEngine
             loading = null;
             deferred = null;
             PlayerPrefs.DeleteAll();
-            Time.time = Time.deltaTime = 0f;
+            Time.time = 0f;
+            Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;
             AudioListener.volume = 1f;
