@@ -6,6 +6,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
+// The example host lists the scene's objects for its `tap` and `show` commands.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Example")]
+
 namespace UnityEngine
 {
     public static class Host
