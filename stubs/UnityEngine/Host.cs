@@ -210,6 +210,8 @@ namespace UnityEngine
             Awaken(new List<Component> { c });
         }
 
+        internal static void AwakenTree(GameObject go) { Awaken(Hierarchy(go).SelectMany(g => g.components).ToList()); }
+
         internal static void Awaken(List<Component> list)
         {
             foreach (Component c in list.Where(c => !c.awoken && !c.destroyed && !c.gameObject.asset && c.gameObject.activeInHierarchy))

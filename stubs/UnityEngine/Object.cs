@@ -101,7 +101,7 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             active = value;
             if (!was && activeInHierarchy)
-                Host.Awaken(Host.Hierarchy(this).SelectMany(g => g.components).ToList());
+                Host.AwakenTree(this);
         }
 
         public Component AddComponent(Type type)
@@ -215,7 +215,7 @@ namespace UnityEngine
                 rotation = rot;
             }
             if (!was && gameObject.activeInHierarchy)
-                Host.Awaken(Host.Hierarchy(gameObject).SelectMany(g => g.components).ToList());
+                Host.AwakenTree(gameObject);
         }
 
         public void SetAsFirstSibling()
