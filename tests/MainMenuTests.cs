@@ -168,7 +168,7 @@ public class MainMenuTests
     {
         Play.Menus();
         FirebaseManager firebase = FirebaseManager.instance;
-        Assert.True(SpinWait.SpinUntil(() => FirebaseMessaging.Subscribers.Count(s => s == firebase) == 2, 5000));
+        Assert.True(SpinWait.SpinUntil(() => FirebaseMessaging.Subscribers.Count(s => ReferenceEquals(s, firebase)) == 2, 5000));
         Assert.Contains("session timeout 00:30:00", FirebaseAnalytics.Calls);
         Assert.Contains("collection True", FirebaseAnalytics.Calls);
         Assert.Contains("user property sign_up_method=Google", FirebaseAnalytics.Calls);
