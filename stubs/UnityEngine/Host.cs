@@ -336,7 +336,7 @@ namespace UnityEngine
             foreach (Component c in source.components.Where(c => !(c is Transform) && !c.destroyed))
             {
                 Component copy = (Component)c.ShallowCopy();
-                copy.awoken = copy.started = copy.pendingDestroy = false;
+                copy.awoken = copy.started = false;
                 go.Attach(copy);
                 if (copy is MonoBehaviour)
                     behaviours.Add(copy);
@@ -375,11 +375,8 @@ namespace UnityEngine
             return value;
         }
 
-        internal static void Destroy(Object obj)
-        {
-            obj.pendingDestroy = true;
-            destroyQueue.Add(obj);
-        }
+        // As in the engine, the object goes at the end of the frame.
+        internal static void Destroy(Object obj) { destroyQueue.Add(obj); }
 
         static void ProcessDestroys()
         {
