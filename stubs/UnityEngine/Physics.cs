@@ -32,10 +32,10 @@ namespace UnityEngine
         {
             get
             {
-                for (Transform t = transform; t != null; t = t.parent)
-                    if (t.gameObject.GetComponent<Rigidbody>() != null)
-                        return t.gameObject.GetComponent<Rigidbody>();
-                return null;
+                Rigidbody body = null;
+                for (Transform t = transform; t != null && body == null; t = t.parent)
+                    body = t.gameObject.GetComponent<Rigidbody>();
+                return body;
             }
         }
     }
@@ -63,12 +63,13 @@ namespace UnityEngine
             foreach (Rigidbody body in Live<Rigidbody>().Where(b => !b.isKinematic))
                 body.transform.position += body.velocity * dt;
             List<Collider> all = Live<Collider>();
+            HashSet<Collider> bodied = new HashSet<Collider>(all.Where(c => c.attachedRigidbody != null));
             List<(Collider, Collider)> now = new List<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if ((a.attachedRigidbody == null && b.attachedRigidbody == null) || !Enumerable.Range(0, 3).All(k => a.Min(k) < b.Max(k) && b.Min(k) < a.Max(k)))
+                    if ((!bodied.Contains(a) && !bodied.Contains(b)) || !Enumerable.Range(0, 3).All(k => a.Min(k) < b.Max(k) && b.Min(k) < a.Max(k)))
                         continue;
                     now.Add((a, b));
                     if (contacts.Contains((a, b)) || contacts.Contains((b, a)))
