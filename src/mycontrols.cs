@@ -15,20 +15,23 @@ public class mycontrols : MonoBehaviour
     }
 
     /// <summary>
-    /// Reuses the parking-complete flag to mark a 2D level as won.
+    /// Reuses the parking-complete flag to mark a 2D level as won, once and only if not lost.
     /// </summary>
     public void GameComplete2d()
 	{
-        Constants.isParkingComplete = true;
-        Invoke("LoadClearMenu", 0.5f);
+		if (!Constants.isParkingComplete && !Constants.isGameOver)
+		{
+            Constants.isParkingComplete = true;
+            Invoke("LoadClearMenu", 0.5f);
+		}
 	}
 
  
     public void GameOver()
     {
 
-		// The flag check makes repeated calls open only one fail menu.
-		if (!Constants.isGameOver)
+		// The flag check makes repeated calls open only one fail menu, and none once won.
+		if (!Constants.isGameOver && !Constants.isParkingComplete)
 		{
             Constants.isGameOver = true;
             Invoke("LoadFailMenu", 0.5f);
