@@ -107,6 +107,11 @@ public static class Scenes
         menu.sfxButton = Part<Image>("sfxButton", root).gameObject;
         menu.GLoggedOutButton = Part<Image>("GLoggedOutButton", root).gameObject;
         menu.FLoggedOutButton = Part<Image>("FLoggedOutButton", root).gameObject;
+        // The settings dropdown starts closed.
+        foreach (GameObject button in new[] { menu.musicButton, menu.sfxButton, menu.GLoggedOutButton, menu.FLoggedOutButton })
+        {
+            button.SetActive(false);
+        }
         menu.musicOnSprite = new Sprite { name = "musicOnSprite" };
         menu.musicOffSprite = new Sprite { name = "musicOffSprite" };
         menu.sfxOnSprite = new Sprite { name = "sfxOnSprite" };

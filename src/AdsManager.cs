@@ -11,8 +11,15 @@ public class AdsManager : MonoBehaviour {
 
     void Awake()
     {
-        // The last instance to wake becomes Instance; there is no duplicate check.
-        Instance = this;
+        // The first instance to wake becomes Instance; a later copy is destroyed before it starts.
+        if (Instance == null)
+        {
+            Instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
     }
 	void Start () {
 

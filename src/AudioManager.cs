@@ -12,6 +12,12 @@ public class AudioManager : MonoBehaviour
 
     void Awake()
     {
+        // A copy from a scene loaded again goes, so the first keeps the music it plays.
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
         DontDestroyOnLoad(gameObject);
         sfxSource = gameObject.AddComponent<AudioSource>();

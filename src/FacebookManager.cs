@@ -10,12 +10,16 @@ public class FacebookManager : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 
-        // The object lasts across scenes, but a second copy is kept while instance still points to
+        // The object lasts across scenes; a second copy is destroyed while instance still points to
         // the first.
         DontDestroyOnLoad(this);
         if (instance == null)
         { 
             instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
         }
         // Init runs only once per process; later copies just report app activation.
         if (!FB.IsInitialized)

@@ -15,6 +15,11 @@ public class FirebaseManager : MonoBehaviour
         {
             instance = this;
         }
+        else
+        {
+            // A copy from a scene loaded again goes before it starts a second setup.
+            Destroy(gameObject);
+        }
     }
 
     // Use this for initialization
@@ -53,10 +58,12 @@ public class FirebaseManager : MonoBehaviour
     }
     private void InitializeFirebaseFCM()
     {
-        // Token registration on init is turned off before the handlers are attached.
+        // Token registration on init is turned off until the handlers are attached, then on again
+        // so a token is issued.
         Firebase.Messaging.FirebaseMessaging.TokenRegistrationOnInitEnabled = false;
         FirebaseMessaging.MessageReceived += OnMessageReceived;
         FirebaseMessaging.TokenReceived += OnTokenReceived;
+        Firebase.Messaging.FirebaseMessaging.TokenRegistrationOnInitEnabled = true;
         FirebaseMessaging.RequestPermissionAsync();
     }
     public virtual void OnMessageReceived(object sender, MessageReceivedEventArgs e)

@@ -81,7 +81,7 @@ public class MainMenuHandler : MonoBehaviour
     public void SettingDropDownButton()
 	{
         AudioManager.Instance.playSFX("DefaultButtonSfx");
-        // Static, so the dropdown state carries across new instances of this menu.
+        // Each new instance of this menu starts with the dropdown closed, as its buttons are.
         if (DropDownOpen)
 		{
             musicButton.gameObject.SetActive(false);
@@ -165,7 +165,7 @@ public class MainMenuHandler : MonoBehaviour
         }
     }
 
-    private static bool DropDownOpen = false;
+    private bool DropDownOpen = false;
 
         public GameObject musicButton;
 	public GameObject sfxButton;

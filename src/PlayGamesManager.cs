@@ -4,8 +4,8 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 
 /// <summary>
-/// Persists across scene loads; the first instance becomes the static instance, but later copies
-/// are not destroyed, so duplicates can exist if the object is placed in more than one scene.
+/// Persists across scene loads; the first instance becomes the static instance, and later copies
+/// are destroyed, so a scene loaded again adds no second manager.
 /// </summary>
 public class PlayGamesManager : MonoBehaviour
 {
@@ -16,6 +16,10 @@ public class PlayGamesManager : MonoBehaviour
         if (instance == null)
         {
             instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
         }
     }
     void Start()

@@ -56,7 +56,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void SettingDropDownShowsSignOutOnlyForSignedInServicesAndKeepsItsStateAcrossMenus()
+    public void SettingDropDownShowsSignOutOnlyForSignedInServicesAndStartsClosedInANewMenu()
     {
         Play.Menus();
         FB.LogOut();
@@ -72,7 +72,22 @@ public class MainMenuTests
         Object.Instantiate(Resources.Load("Menu/MainMenu"));
         Host.Step();
         Menu().SettingDropDownButton();
-        Assert.False(Menu().musicButton.activeSelf);
+        Assert.True(Menu().musicButton.activeSelf);
+    }
+
+    [Fact]
+    public void MenuSceneLoadedAgainKeepsOneOfEachManagerAndSignsInOnce()
+    {
+        Play.Menus();
+        Host.Run(3.1f);
+        Play.Open(0);
+        Assert.DoesNotContain("Sign-in", Play.Output(() => Host.Run(3.1f)));
+        foreach (string name in new[] { "AudioManager", "FirebaseManager", "PlayGamesManager", "FacebookManager", "AdsManager" })
+        {
+            Object.Destroy(GameObject.Find(name));
+            Host.Step();
+            Assert.Null(GameObject.Find(name));
+        }
     }
 
     [Fact]
@@ -168,12 +183,11 @@ public class MainMenuTests
     {
         Play.Menus();
         FirebaseManager firebase = FirebaseManager.instance;
-        Assert.True(SpinWait.SpinUntil(() => FirebaseMessaging.Subscribers.Count(s => ReferenceEquals(s, firebase)) == 2, 5000));
+        Assert.True(SpinWait.SpinUntil(() => FirebaseMessaging.Subscribers.Count(s => ReferenceEquals(s, firebase)) == 2 && FirebaseMessaging.TokenRegistrationOnInitEnabled, 5000));
         Assert.Contains("session timeout 00:30:00", FirebaseAnalytics.Calls);
         Assert.Contains("collection True", FirebaseAnalytics.Calls);
         Assert.Contains("user property sign_up_method=Google", FirebaseAnalytics.Calls);
         Assert.Contains("minimum session 00:00:10", FirebaseAnalytics.Calls);
-        Assert.False(FirebaseMessaging.TokenRegistrationOnInitEnabled);
         firebase.LogScreen("Level1");
         firebase.AnalyticsProgress(50);
         firebase.AnalyticsScore();
