@@ -15,23 +15,24 @@ public class ContainerAndAdventureTests
         Assert.Null(GameObject.Find("LevelClearMenu(Clone)"));
         controls.GameComplete2d();
         controls.GameOver();
-        Host.Run(0.6f);
-        Assert.Null(GameObject.Find("LevelFailedMenu(Clone)"));
-        Assert.NotNull(GameObject.Find("LevelClearMenu(Clone)"));
-        Object.Destroy(GameObject.Find("LevelClearMenu(Clone)"));
-        Host.Step();
-        Assert.Null(GameObject.Find("LevelClearMenu(Clone)"));
+        OnlyMenuAfterHalfASecond("LevelClearMenu(Clone)", "LevelFailedMenu(Clone)");
         Play.Level(2);
         controls = Play.Find<mycontrols>("Controls");
         controls.GameOver();
         controls.GameOver();
         controls.GameComplete2d();
+        OnlyMenuAfterHalfASecond("LevelFailedMenu(Clone)", "LevelClearMenu(Clone)");
+    }
+
+    // Exactly one of the shown menu, and none of the other.
+    static void OnlyMenuAfterHalfASecond(string shown, string other)
+    {
         Host.Run(0.6f);
-        Assert.Null(GameObject.Find("LevelClearMenu(Clone)"));
-        Assert.NotNull(GameObject.Find("LevelFailedMenu(Clone)"));
-        Object.Destroy(GameObject.Find("LevelFailedMenu(Clone)"));
+        Assert.Null(GameObject.Find(other));
+        Assert.NotNull(GameObject.Find(shown));
+        Object.Destroy(GameObject.Find(shown));
         Host.Step();
-        Assert.Null(GameObject.Find("LevelFailedMenu(Clone)"));
+        Assert.Null(GameObject.Find(shown));
     }
 
     [Fact]
