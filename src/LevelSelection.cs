@@ -43,11 +43,11 @@ public class LevelSelection : MonoBehaviour
 				{
 					LevelsArray[i].LevelParentObj.transform.GetChild(0).GetChild(1).gameObject.SetActive(false);
 					LevelsArray[i].LevelParentObj.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:00}", i + 1);
-					int levelStars2 = PlayerPrefsManager.GetLevelStars(i);
+					int levelStars = PlayerPrefsManager.GetLevelStars(i);
 
-					if (levelStars2 > 0)
+					if (levelStars > 0)
 					{
-						for (int k = 2; k < levelStars2 + 2; k++)
+						for (int k = 2; k < levelStars + 2; k++)
 						{
 							LevelsArray[i].LevelParentObj.transform.GetChild(0).GetChild(k).GetComponent<Image>().sprite = starOnSprite;
 						}
@@ -84,12 +84,12 @@ public class LevelSelection : MonoBehaviour
 	public void LevelButton()
 	{
 		AudioManager.Instance.playSFX("DefaultButtonSfx");
-		GameObject gameObject = EventSystem.current.currentSelectedGameObject;
+		GameObject selectedButton = EventSystem.current.currentSelectedGameObject;
 		// Level buttons must be named with their level index, or int.Parse throws.
-		int num2 = int.Parse(gameObject.name);
-		if (num2 <= PlayerPrefsManager.GetUnlockLevels())
+		int levelIndex = int.Parse(selectedButton.name);
+		if (levelIndex <= PlayerPrefsManager.GetUnlockLevels())
 		{
-			Constants.CurrentLevel = int.Parse(gameObject.name);
+			Constants.CurrentLevel = int.Parse(selectedButton.name);
 			PlayerPrefsManager.CurrentLevel = Constants.CurrentLevel;
 			LevelHighlighter.transform.SetParent(LevelsArray[Constants.CurrentLevel].LevelParentObj.transform);
 			LevelHighlighter.transform.SetAsFirstSibling();
