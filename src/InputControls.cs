@@ -110,15 +110,15 @@ public class InputControls : MonoBehaviour
 			{
 				// This local target hides the field and is looked up again by tag on each press.
 				var target = GameObject.FindGameObjectWithTag("Player");
-				speeed = target.GetComponent<Rigidbody>().velocity;
+				playerVelocity = target.GetComponent<Rigidbody>().velocity;
 
-				speedy = speeed.x;
-				if (speedy <= 3.5f)
+				velocityX = playerVelocity.x;
+				if (velocityX <= 3.5f)
 				{
 					Debug.LogError("false");
 					Constants.brakePress = false;
 				}
-				else if (speedy >= 5.0f) {
+				else if (velocityX >= 5.0f) {
 					Debug.LogError("false invoke");
 					Invoke("Brake", .9f);
 				}
@@ -196,8 +196,7 @@ public class InputControls : MonoBehaviour
 		if (Constants.Grounded)
 		{
 			var target = GameObject.FindGameObjectWithTag("Player");
-			Rigidbody component = target.GetComponent<Rigidbody>();
-			component.AddForce(transform.up * 1780000)	;
+			target.GetComponent<Rigidbody>().AddForce(transform.up * 1780000);
 		}
 	}
 
@@ -231,8 +230,8 @@ public class InputControls : MonoBehaviour
 	private BikeControl bikeScript;
 	private RCC_UIController RccUI_Controller;
 	public float accelstopspeed;
-	private Vector3 speeed;
-	private float speedy;
+	private Vector3 playerVelocity;
+	private float velocityX;
 	private int PLValue;
 	private float thisAngle = -150f;
 }
