@@ -19,7 +19,7 @@ public class Hammer : MonoBehaviour
 		Color color = CubeTrans3.GetComponent<Renderer>().material.color;
 		color.a = 0f;
 		Sequence sequence = new Sequence(new SequenceParms().Loops(-1, LoopType.Yoyo));
-		sequence.Append(HOTween.To(CubeTrans3, speed, new TweenParms().Prop("position", new Vector3((float)x, (float)y, (float)z), true)));
+		sequence.Append(HOTween.To(CubeTrans3, speed, new TweenParms().Prop("position", new Vector3(x, y, z), true)));
 		// The fade starts at duration * timeMultiplier, so with speed 2 and timeMultiplier 0.5 it
 		// starts at 1s and runs for 1s.
 		sequence.Insert(sequence.duration * timeMultiplier, HOTween.To(CubeTrans3.GetComponent<Renderer>().material, sequence.duration * timeMultiplier, new TweenParms().Prop("color", color)));

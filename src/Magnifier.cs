@@ -11,17 +11,17 @@ public class Magnifier : MonoBehaviour
 	{
 		// Items get larger and more opaque toward the horizontal centre of the screen and smaller
 		// toward either edge.
-		if (cam.WorldToScreenPoint(base.transform.position).x >= (float)(Screen.width / 2))
+		if (cam.WorldToScreenPoint(transform.position).x >= Screen.width / 2)
 		{
 			// Right half: x at three quarters of the width gives 50 percent, so the scale is half
 			// of maxScaleFactor before clamping.
-			percentage = cam.WorldToScreenPoint(base.transform.position).x * 100f / (float)(Screen.width / 2) - 100f;
+			percentage = cam.WorldToScreenPoint(transform.position).x * 100f / (Screen.width / 2) - 100f;
 			scale = maxScaleFactor - percentage / 100f * maxScaleFactor;
 			transparency = maxTransparencyFactor - percentage / 100f * maxTransparencyFactor;
 		}
-		else if (cam.WorldToScreenPoint(base.transform.position).x < (float)(Screen.width / 2))
+		else if (cam.WorldToScreenPoint(transform.position).x < Screen.width / 2)
 		{
-			percentage = cam.WorldToScreenPoint(base.transform.position).x * 100f / (float)(Screen.width / 2);
+			percentage = cam.WorldToScreenPoint(transform.position).x * 100f / (Screen.width / 2);
 			scale = percentage / 100f * maxScaleFactor;
 			transparency = percentage / 100f * maxTransparencyFactor;
 		}
@@ -30,7 +30,7 @@ public class Magnifier : MonoBehaviour
 		transparency = Mathf.Clamp(transparency, minTransparencyFactor, maxTransparencyFactor);
 		if (CenterScaling)
 		{
-			base.transform.localScale = new Vector3(scale, scale, scale);
+			transform.localScale = new Vector3(scale, scale, scale);
 		}
 		if (TransparencyEffect)
 		{
