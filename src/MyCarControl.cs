@@ -46,7 +46,7 @@ public class MyCarControl : MonoBehaviour
         Constants.totalParkings = 0;
         bikeScript = GetComponent<BikeControl>();
 
-        Player = GameObject.FindGameObjectWithTag("Player")as GameObject;
+        Player = GameObject.FindGameObjectWithTag("Player");
 		
         
 	}
