@@ -100,8 +100,8 @@ public class MyCarControl : MonoBehaviour
     void SpedCheck()
     {
 
-        GameObject ModernPlayer = GameObject.FindGameObjectWithTag("BikeBody");
-        Constants.bikespeed = ModernPlayer.GetComponent<Rigidbody>().velocity.magnitude * 2.7f;
+        GameObject bikeBody = GameObject.FindGameObjectWithTag("BikeBody");
+        Constants.bikespeed = bikeBody.GetComponent<Rigidbody>().velocity.magnitude * 2.7f;
      }
 
     void OnTriggerEnter(Collider collider)
@@ -212,8 +212,8 @@ public class MyCarControl : MonoBehaviour
 			// Expects the checkpoint to have a child with its own child carrying the Renderer that
 			// turns green.
 			Transform child = collider.transform.GetChild(0);
-			Transform childs = child.GetChild(0);
-			Material mymaterial = childs.GetComponent<Renderer>().material;
+			Transform grandchild = child.GetChild(0);
+			Material mymaterial = grandchild.GetComponent<Renderer>().material;
 			mymaterial.color = Color.green;
            
             Constants.chechkpointtaken = true;
