@@ -35,7 +35,7 @@ public static class Constants
     public static bool isGameOver;
     public static bool isGamePause;
     public static bool isCameraAnimation;
-    public static bool chechkpointtaken;
+    public static bool checkpointtaken;
     public static bool stopcamera;
     public static bool crashonce = true;
     public static bool cycleonce = true;

@@ -154,7 +154,7 @@ public class GameManager : MonoBehaviour
         Constants.isGameOver = false;       // to check if gameover
         Constants.isGamePause = false;      // to check if pause of game or not
         Constants.isCameraAnimation = true; // to check if camera animation showing on first play
-        Constants.chechkpointtaken = false;  // to check if checkpointtaken or not
+        Constants.checkpointtaken = false;  // to check if checkpointtaken or not
         Constants.steeringInput = 0;    // to get the value of steering for player control
         Constants.reverseInput = 0;   // to get the value of reverse for player control
         Constants.stopcamera = false;   // to lock the camera if dashing  
@@ -1156,7 +1156,7 @@ public class GameManager : MonoBehaviour
 
         // After a checkpoint, the rider spawns 2 units above the saved bike position. Without a
         // checkpoint, it spawns at a fixed start point.
-        if (Constants.chechkpointtaken)
+        if (Constants.checkpointtaken)
         {
             // The prefab path is 1-based: CurrentCharacter 0 loads Bike/biker1.
             Instantiate(Resources.Load("Bike/biker" + (Constants.CurrentCharacter + 1)), new Vector3(Constants.biketransform.x, Constants.biketransform.y + 2.0f, Constants.biketransform.z), Quaternion.identity);
@@ -1164,7 +1164,7 @@ public class GameManager : MonoBehaviour
 
 
         }
-        else if (!Constants.chechkpointtaken)
+        else if (!Constants.checkpointtaken)
         {
 
 

@@ -216,7 +216,7 @@ public class MyCarControl : MonoBehaviour
 			Material mymaterial = grandchild.GetComponent<Renderer>().material;
 			mymaterial.color = Color.green;
            
-            Constants.chechkpointtaken = true;
+            Constants.checkpointtaken = true;
             // Stores the bike position as the respawn point.
             Constants.biketransform = gameObject.transform.position;
 

@@ -135,7 +135,7 @@ public class RoadLevelTests
         Play.Level(0);
         Play.Touch("Checkpoint");
         Assert.Equal(Color.green, Play.Find<Renderer>("Mesh").material.color);
-        Assert.True(Constants.chechkpointtaken);
+        Assert.True(Constants.checkpointtaken);
         Assert.Equal(GameObject.FindGameObjectWithTag("Checkpoint").transform.position, Constants.biketransform);
     }
 
